@@ -34,9 +34,14 @@ namespace Zalvotia.Ics.Hydrology.EntityFrameworkCore
                 return null;
             }
 
-            var record = await DbSet.FindAsync(id);
-            await DbContext.Entry(record).ReloadAsync();
-            return record;
+            var tracked = DbSet.Local.FindEntry(id);
+            if (tracked == null)
+            {
+                return await DbSet.FindAsync(id);
+            }
+
+            await tracked.ReloadAsync();
+            return tracked.Entity;
         }
 
         public Task<HydrologyAlertRecord> GetCacheAsync(string deviceNo)
