@@ -19,18 +19,9 @@ namespace Zalvotia.Ics.Hydrology.EntityFrameworkCore
         /// <summary>
         /// Keeps a found profile in the cache; an unknown id is not cached.
         /// </summary>
-        public async Task<HydrologyAlertSetting> GetCacheAsync(Guid id)
+        public Task<HydrologyAlertSetting> GetCacheAsync(Guid id)
         {
-            var key = (nameof(HydrologyAlertSetting), id);
-            if (!_cache.TryGetValue(key, out HydrologyAlertSetting setting))
-            {
-                setting = await DbSet.FindAsync(id);
-                if (setting != null)
-                {
-                    _cache.Set(key, setting);
-                }
-            }
-            return setting;
+            return _cache.GetOrFindAsync((nameof(HydrologyAlertSetting), id), () => DbSet.FindAsync(id).AsTask());
         }
     }
 }

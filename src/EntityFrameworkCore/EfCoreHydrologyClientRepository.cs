@@ -34,18 +34,9 @@ namespace Zalvotia.Ics.Hydrology.EntityFrameworkCore
         /// <summary>
         /// Keeps a found device in the cache; an unknown number is not cached.
         /// </summary>
-        public async Task<HydrologyClient> GetCacheAsync(string deviceNo)
+        public Task<HydrologyClient> GetCacheAsync(string deviceNo)
         {
-            var key = (nameof(HydrologyClient), deviceNo);
-            if (!_cache.TryGetValue(key, out HydrologyClient client))
-            {
-                client = await GetByDeviceNoAsync(deviceNo);
-                if (client != null)
-                {
-                    _cache.Set(key, client);
-                }
-            }
-            return client;
+            return _cache.GetOrFindAsync((nameof(HydrologyClient), deviceNo), () => GetByDeviceNoAsync(deviceNo));
         }
     }
 }
